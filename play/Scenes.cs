@@ -50,10 +50,10 @@ public static class Scenes
         foreach ((string name, float x, float y) in new[] { ("topWaypoint", -2f, 2.2f), ("bottomWaypoint", 2f, -3.04f),
             ("leftWaypoint", -6.87f, 0f), ("rightWaypoint", 6.22f, 0f), ("topLeftWaypoint", -6.87f, 2.2f), ("bottomRightWaypoint", 6.22f, -3.04f) })
             Box(Make(name, x, y), true);
-        BossController boss = Body(Make("AntiVirus", 0, 0, "Enemy"), "antivirus", 1, 2).AddComponent<BossController>();
+        BossController boss = Body(Make("AntiVirus", 0, 0, "Enemy"), "antivirus", 3, 2, mass: 4).AddComponent<BossController>();
         boss.health = 10;
         boss.wallSpeed = 3;
-        boss.dashSpeed = 6;
+        boss.dashSpeed = 30;
         GameObject fire = Box(Prefab("Fire", "Fire"), true);
         Show(fire, "fire");
         fire.AddComponent<FireManager>();
@@ -141,10 +141,10 @@ public static class Scenes
 
     static GameObject Exe()
     {
-        GameObject exe = Body(Prefab("EXE", "Enemy"), "exe", 2);
+        GameObject exe = Body(Prefab("EXE", "Enemy"), "exe", 3, mass: 4);
         ExeController controller = exe.AddComponent<ExeController>();
         controller.dashRate = 2;
-        controller.dashSpeed = 6;
+        controller.dashSpeed = 30;
         controller.sprite1 = Art("exe1");
         controller.sprite2 = Art("exe2");
         controller.sprite3 = Art("exe3");
@@ -154,7 +154,7 @@ public static class Scenes
 
     static GameObject Png()
     {
-        GameObject png = Body(Prefab("PNG", "Enemy"), "png", 2);
+        GameObject png = Body(Prefab("PNG", "Enemy"), "png", 3, mass: 4);
         PngController controller = png.AddComponent<PngController>();
         controller.enemySpeed = 2;
         controller.sprite1 = Art("png1");
@@ -168,9 +168,9 @@ public static class Scenes
 
     static GameObject Mp3()
     {
-        GameObject mp3 = Body(Prefab("MP3", "Enemy"), "mp3", 2);
+        GameObject mp3 = Body(Prefab("MP3", "Enemy"), "mp3", 3, mass: 4);
         GameObject note = Body(Prefab("MusicNote", "MusicNote"), "musicNote", trigger: true, size: 0.5f);
-        note.AddComponent<MusicProjectile>();
+        note.AddComponent<MusicProjectile>().frequency = 10;
         mp3.AddComponent<Mp3Controller>().MusicNote = note;
         return mp3;
     }
@@ -247,9 +247,11 @@ public static class Scenes
         return go;
     }
 
-    static GameObject Body(GameObject go, string art, float drag = 0, float size = 1, bool trigger = false)
+    static GameObject Body(GameObject go, string art, float drag = 0, float size = 1, bool trigger = false, float mass = 1)
     {
-        go.AddComponent<Rigidbody2D>().drag = drag;
+        Rigidbody2D body = go.AddComponent<Rigidbody2D>();
+        body.drag = drag;
+        body.mass = mass;
         Show(go, art);
         return Box(go, trigger, size, size);
     }

@@ -11,7 +11,7 @@ public class BossFolder : MonoBehaviour
     public string filePath = "root/documents";
     public Vector3 loc = new Vector3(0f, 0f, 0f);
 
-    public bool lock1 = false;
+    public bool lock1 = true;
     public bool lock2 = true;
     // Start is called before the first frame update
     void Start()

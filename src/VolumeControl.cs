@@ -12,7 +12,7 @@ public class VolumeControl : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Update overwrites this each frame with the saved preference, which defaults to 0 if
+        // Update overwrites this each frame with the saved preference, which defaults to 1 if
         // never set.
         volumeSlider.value = 1f;
         volumeSlider.onValueChanged.AddListener(SetVolume);
@@ -22,8 +22,8 @@ public class VolumeControl : MonoBehaviour
     void Update()
     {
         // Read every frame so all VolumeControl instances stay in sync.
-        volumeSlider.value = PlayerPrefs.GetFloat(musicPref);
-        audioSource.volume = PlayerPrefs.GetFloat(musicPref);
+        volumeSlider.value = PlayerPrefs.GetFloat(musicPref, 1);
+        audioSource.volume = PlayerPrefs.GetFloat(musicPref, 1);
     }
 
     public void SetVolume(float volume)
