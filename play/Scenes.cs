@@ -116,16 +116,17 @@ public static class Scenes
     static void Player(float x, float y)
     {
         GameObject player = Body(Make("Player", x, y, "Player"), "player");
+        // The specials read the movement of the frame before, as they may in Unity, whose script order is not fixed.
+        SpecialAttacks specials = player.AddComponent<SpecialAttacks>();
+        specials.PngAlly = Body(Prefab("PngAlly"), "pngAlly");
+        specials.PngAlly.AddComponent<SummonController>();
+        specials.musicNote = Body(Prefab("Note"), "note", size: 0.5f);
         player.AddComponent<PlayerMovement>();
         PlayerStats stats = player.AddComponent<PlayerStats>();
         stats.hurt = player.AddComponent<AudioSource>();
         stats.hurt.clip = Clip("hurt");
         stats.GameOver = "GameOver";
         stats.bombs = 3;
-        SpecialAttacks specials = player.AddComponent<SpecialAttacks>();
-        specials.PngAlly = Body(Prefab("PngAlly"), "pngAlly");
-        specials.PngAlly.AddComponent<SummonController>();
-        specials.musicNote = Body(Prefab("Note"), "note", size: 0.5f);
         ZipAttack zip = player.AddComponent<ZipAttack>();
         zip.player = stats;
         zip.zipBomb = Prefab("ZipBomb");
