@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>Drives the start of play/ with its own commands.</summary>
@@ -25,6 +26,15 @@ static class Play
 
     public static GameObject Player => GameObject.Find("Player");
     public static NavigatorScript Navigator => Object.FindObjectsOfType<NavigatorScript>()[0];
+
+    /// <summary>Stands on the folder or file and presses E.</summary>
+    public static void Enter(Component target)
+    {
+        Player.transform.position = target.transform.position;
+        Do("key E", "wait 0.04");
+    }
+
+    public static FolderClass Folder(System.Func<FolderClass, bool> which) => Object.FindObjectsOfType<FolderClass>().First(which);
 
     public static void ClearEnemies()
     {
