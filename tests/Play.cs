@@ -19,6 +19,14 @@ static class Play
         Do("button Start", "wait 0.04");
     }
 
+    /// <summary>A scene of the table, as a load would leave it after its first frames.</summary>
+    public static void Scene(string name)
+    {
+        Level();
+        Engine.Load(name);
+        Do("wait 0.04");
+    }
+
     public static void Do(params string[] lines)
     {
         foreach (string line in lines) Game.Run(line, TextWriter.Null);
@@ -39,7 +47,7 @@ static class Play
     public static void ClearEnemies()
     {
         foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy")) Object.Destroy(enemy);
-        Do("wait 0.02");
+        Do("wait 0.04");
     }
 
     /// <summary>A copy of the prefab at an offset from the player.</summary>
