@@ -29,7 +29,17 @@ public static class Game
     {
         Begin();
         string line;
-        while (!Over && (line = Console.ReadLine()) != null) Run(line, Console.Out);
+        while (!Over && (line = Console.ReadLine()) != null)
+        {
+            try
+            {
+                Run(line, Console.Out);
+            }
+            catch (Exception e) when (e is FormatException or IndexOutOfRangeException or ArgumentException or KeyNotFoundException)
+            {
+                Console.WriteLine($"bad command: {line}");
+            }
+        }
     }
 
     /// <summary>Starts in the main menu.</summary>
@@ -68,7 +78,9 @@ public static class Game
                 buttons[w[1]]();
                 Engine.Frame();
                 break;
-            case "slider": UnityEngine.Object.FindObjectsOfType<VolumeControl>()[0].volumeSlider.value = F(1); break;
+            case "slider":
+                foreach (VolumeControl control in UnityEngine.Object.FindObjectsOfType<VolumeControl>()) control.volumeSlider.value = F(1);
+                break;
             case "look": output.Write(Look()); break;
             default: output.WriteLine($"unknown command: {line}"); break;
         }
