@@ -170,8 +170,10 @@ public class NavigatorScript : MonoBehaviour
                     Instantiate(bossFolder, pos, Quaternion.identity);
                 }
                 //spawn key
-                if (x == posX && y == posY && !locked && needKey && !spawnedKey)
+                if (x == posX && y == posY && needKey && !spawnedKey)
                 {
+                    // A folder holds this bottom cell, so the key goes to the free cell above it.
+                    if (locked) pos.y += 1.75f;
                     GameObject enemy;
                     switch (Random.Range(1, 4))
                     {

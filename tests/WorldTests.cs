@@ -103,6 +103,8 @@ public class WorldTests
         player.needKey = 0;
         Play.Navigator.load_dir("root/users");
         Assert.Equal(4, player.needKey);
+        // With this seed the key's cell in the bottom row holds a folder.
+        Play.Do("seed 1");
         Play.Navigator.load_dir("root/users/a/b");
         Play.Do("wait 0.04");
         Assert.Single(Object.FindObjectsOfType<KeyControl>());
