@@ -96,10 +96,7 @@ public class FightTests
     [Fact]
     public void ContactHurtsByKindWithOneSecondOfInvincibility()
     {
-        Play.Begin();
-        Play.Do("button Start", "wait 0.04");
-        UnityEngine.SceneManagement.SceneManager.LoadScene("root.documents");
-        Play.Do("wait 0.04");
+        Play.Scene("root.documents");
         BossController boss = Object.FindObjectsOfType<BossController>()[0];
         GameObject dvd = Play.Spawn(boss.dvdLogo, 0);
         dvd.GetComponent<DvdController>().enabled = false;
