@@ -32,12 +32,10 @@ public class BaseAttack : MonoBehaviour
         // Only x is used below, so the z passed here does not affect which side is chosen.
         Vector3 mousePos = Camera.main.ScreenToWorldPoint(new Vector3(mouseX, mouseY, Camera.main.nearClipPlane));
 
-        float mousex = mousePos.x;
-
         Collider2D hitbox = GetComponent<Collider2D>();
 
         // place attack on the side of the mouse
-        if (playerPos.x >= mousex)
+        if (playerPos.x >= mousePos.x)
         {
             transform.position = new Vector3(playerPos.x - 0.6f, playerPos.y, transform.position.z);
             hitbox.offset = new Vector2(-.4f, 0f);

@@ -58,7 +58,6 @@ public class BossFolder : MonoBehaviour
     private bool IsPlayerHere() {
         Collider2D player = GameObject.Find("Player").GetComponent<Collider2D>();
         Collider2D folder = gameObject.GetComponent<Collider2D>();
-        bool playerHere = Physics2D.IsTouching(player, folder);
-        return playerHere;
+        return Physics2D.IsTouching(player, folder);
     }
 }

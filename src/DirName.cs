@@ -7,7 +7,6 @@ public class DirName : MonoBehaviour
     /// Writes the name into the TextMeshProUGUI on the first child.
     /// </summary>
     public void SetDirName(string n){
-        GameObject go = gameObject.transform.GetChild(0).GetComponent<TextMeshProUGUI>().gameObject;
-        go.GetComponent<TextMeshProUGUI>().text = n;
+        gameObject.transform.GetChild(0).GetComponent<TextMeshProUGUI>().text = n;
     }
 }

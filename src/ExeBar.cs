@@ -27,7 +27,7 @@ public class ExeBar : MonoBehaviour
         }
 
         // Eight EXE kills fill the bar: 4 kills gives 4/8*100 = 50.
-        PlayerPrefs.SetFloat(exePref, ((float)PlayerStats.exe/8f) * 100);
+        PlayerPrefs.SetFloat(exePref, PlayerStats.exe / 8f * 100);
         slider.value = PlayerPrefs.GetFloat(exePref);
     }
 }

@@ -71,15 +71,13 @@ public class FolderClass : MonoBehaviour
             gameObject.GetComponent<SpriteRenderer>().color = Color.yellow;
         }
         // Expects the name text on the first child's first child.
-        GameObject go = gameObject.transform.GetChild(0).GetChild(0).GetComponent<TextMeshProUGUI>().gameObject;
-        go.GetComponent<TextMeshProUGUI>().text = name;
+        gameObject.transform.GetChild(0).GetChild(0).GetComponent<TextMeshProUGUI>().text = name;
     }
 
     private bool IsPlayerHere() {
         Collider2D player = GameObject.Find("Player").GetComponent<Collider2D>();
         Collider2D folder = gameObject.GetComponent<Collider2D>();
-        bool playerHere = Physics2D.IsTouching(player, folder);
-        return playerHere;
+        return Physics2D.IsTouching(player, folder);
     }
 
     private string RandName() {

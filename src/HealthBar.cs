@@ -26,8 +26,7 @@ public class HealthBar : MonoBehaviour
         }
 
         // Takes the static health value as is, so the slider's range must match health's scale.
-        float healthVal = PlayerStats.health;
-        slider.value = healthVal;
+        slider.value = PlayerStats.health;
 
     }
 }
