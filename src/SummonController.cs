@@ -107,14 +107,13 @@ public class SummonController : MonoBehaviour
         {
             for (int j = i; j > 0; j--)
             {
-                GameObject j_enemy = allEnemies[j];
-                GameObject j_one_enemy = allEnemies[j - 1];
-                if (findPriority(j_enemy) >= findPriority(j_one_enemy))
+                GameObject enemy = allEnemies[j];
+                GameObject previousEnemy = allEnemies[j - 1];
+                if (findPriority(enemy) >= findPriority(previousEnemy))
                     break;
 
-                GameObject holder = j_enemy;
-                allEnemies[j] = j_one_enemy;
-                allEnemies[j - 1] = holder;
+                allEnemies[j] = previousEnemy;
+                allEnemies[j - 1] = enemy;
             }
         }
     }
