@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public class MainMenu : UnityEngine.MonoBehaviour
+public class MainMenu : MonoBehaviour
 {
     public string mainMenu;
     public GameObject pauseMenu;
@@ -13,6 +13,6 @@ public class MainMenu : UnityEngine.MonoBehaviour
         pauseMenu.SetActive(false);
 
         // Resets the time scale to 1 in case the pause menu had frozen the game.
-        UnityEngine.Time.timeScale = 1;
+        Time.timeScale = 1;
     }
 }
