@@ -12,7 +12,7 @@ public class FileController : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        TextMeshProUGUI text = gameObject.transform.GetChild(0).gameObject.transform.GetChild(0).gameObject.GetComponent<TextMeshProUGUI>();
+        TextMeshProUGUI text = gameObject.transform.GetChild(0).GetChild(0).GetComponent<TextMeshProUGUI>();
         text.text = fileName;
     }
 
