@@ -172,7 +172,7 @@ public class NavigatorScript : MonoBehaviour
                 //spawn key
                 if (x == posX && y == posY && needKey && !spawnedKey)
                 {
-                    // A folder holds this bottom cell, so the key goes to the free cell above it.
+                    // A folder holds this bottom cell, so the key goes to the cell above it, which holds no folder.
                     if (locked) pos.y += 1.75f;
                     GameObject enemy;
                     switch (Random.Range(1, 4))
